@@ -61,7 +61,7 @@ public partial class Function
   /// <param name="retType">Ret type.</param>
   /// <param name="argType">Arg type.</param>
   /// <param name="errTbl">Err tbl.</param>
-  public static Object Thunk(String fname, int fptr, int retType, int[] argType, string[] errTbl )
+  public static Object Thunk(String fname, long fptr, int retType, int[] argType, string[] errTbl )
   {
     int argCount = argType.Length;
     bool IsInOrOut = InOrOutArgs( argType );
