@@ -48,8 +48,8 @@ public class FunctionTests
   {
     StaticFunction f = Thunk( "fullname", 8, 13 );
     Assert.Equal( 2, f.Arity );
-    Assert.Equal( Path.Combine( "/work/dir", "data.txt" ), f.Call( "/work/dir", "data.txt" ) );
-    Assert.Equal( "/other/data.txt", f.Call( "/work/dir", "/other/data.txt" ) );
+    Assert.Equal( Path.Combine( "/sheets", "data.txt" ), f.Call( "/sheets", "data.txt" ) );
+    Assert.Equal( "/other/data.txt", f.Call( "/sheets", "/other/data.txt" ) );
   }
 
   [Fact]
