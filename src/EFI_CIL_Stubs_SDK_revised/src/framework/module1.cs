@@ -60,8 +60,8 @@ public static class Module1
   /// </summary>
   public static bool fj( object v, ref Mcd.MatVal ret )
   {
-    Mcd.MatVal m = v as Mcd.MatVal;
-    if ( m == null || m.HasPtrs ) { return false; }
+    if ( !Efi.Utl.is_smatrix( v ) ) { return false; }
+    Mcd.MatVal m = (Mcd.MatVal) v;
     for ( int i = 0; i < m.Real.Length; ++i )
     {
       if ( ff( m.Real[i] ) != 0 || ( m.Imag != null && m.Imag[i] != 0d ) ) { return false; }
