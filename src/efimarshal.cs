@@ -17,9 +17,9 @@ public struct EfiMarshal
       int cols = *(int*)(data + 12);
       int rows = *(int*) data;
       int count = rows * cols;
-      double[] rdata = Module1.ge( (uint) *(int*)(data + 16), (uint) count );
+      double[] rdata = Globals.get_pinned( (uint) *(int*)(data + 16), (uint) count );
       uint iaddr = (uint) *(int*)(data + 20);
-      double[] idata = iaddr != 0 ? Module1.ge( iaddr, (uint) count ) : null;
+      double[] idata = iaddr != 0 ? Globals.get_pinned( iaddr, (uint) count ) : null;
       return new Mcd.MatVal( rdata, idata, kind, cols, rows );
     }
   }

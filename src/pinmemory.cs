@@ -64,7 +64,7 @@ internal partial class PinnedArrayMemory
 /// <param name="index">Index of handles to nullify.</param>
   public static void unref( int index )
   {
-    int i, endHandle = Module1.dr;
+    int i, endHandle = Globals.last_handle;
     for ( i = endHandle; i > index; --i )
     {
       Handles[ i ].m_handle.Target = null; // Release to GC
@@ -78,7 +78,7 @@ internal partial class PinnedArrayMemory
 /// <param name="addr">Pinned pointer value to search for.</param>
   public static unsafe double[] lookup( double * addr )
   {
-    for ( int i = Module1.dr; i >= 0; --i )
+    for ( int i = Globals.last_handle; i >= 0; --i )
     {
       if ( (int) Handles[ i ].m_pinnedPtr == (long) (IntPtr) addr )
       return (double[]) Handles[i].m_handle.Target;

@@ -84,7 +84,7 @@ namespace Efi
     [return:MarshalAs(UnmanagedType.U1)]
     public static unsafe bool is_real( object v, predicate_real p, double* ret )
     {
-      return Module1.fd( v, ret ) && p( *ret ) ;
+      return Globals.get_real( v, ret ) && p( *ret ) ;
     }
 
     /// <summary>
@@ -95,7 +95,7 @@ namespace Efi
     [return:MarshalAs(UnmanagedType.U1)]
     public static unsafe bool is_real( object v, double* ret )
     {
-      return Module1.fd( v, ret );
+      return Globals.get_real( v, ret );
     }
 
     /// <summary>
@@ -107,7 +107,7 @@ namespace Efi
     public static bool is_real( object v )
     {
       Mcd.NumVal m = v as Mcd.NumVal;
-      return m != null && m.IsReal == 1 && Module1._isnan( m.Data.rp ) == 0 ;
+      return m != null && m.IsReal == 1 && Globals._isnan( m.Data.rp ) == 0 ;
     }
 
 
@@ -124,7 +124,7 @@ namespace Efi
     [return:MarshalAs(UnmanagedType.U1)]
     public static unsafe bool is_int( object v, predicate_int p, int* ret )
     {
-      return Module1.fh( v, ret ) && p( *ret ) ;
+      return Globals.get_int( v, ret ) && p( *ret ) ;
     }
 
     /// <summary>
@@ -137,7 +137,7 @@ namespace Efi
     [return:MarshalAs(UnmanagedType.U1)]
     public static unsafe bool is_int( object v, int* ret )
     {
-      return Module1.fh( v, ret );
+      return Globals.get_int( v, ret );
     }
 
     /// <summary>
@@ -151,7 +151,7 @@ namespace Efi
     public static bool is_int( object v )
     {
       Mcd.NumVal m = v as Mcd.NumVal;
-      return m != null && m.Data.ip == 0d && Module1.ff( m.Data.rp ) == 0 ;
+      return m != null && m.Data.ip == 0d && Globals.not_whole( m.Data.rp ) == 0 ;
     }
 
     /// <summary>
@@ -166,7 +166,7 @@ namespace Efi
     [return:MarshalAs(UnmanagedType.U1)]
     public static unsafe bool is_char( object v, predicate_char p, sbyte* ret )
     {
-      return Module1.fi( v, ret ) && p( *ret );
+      return Globals.get_char( v, ret ) && p( *ret );
     }
     /// <summary>
     ///   Queries v to see if it yields a character, which is stored at the location ret.
@@ -176,7 +176,7 @@ namespace Efi
     [return:MarshalAs(UnmanagedType.U1)]
     public static unsafe bool is_char( object v, sbyte* ret )
     {
-      return Module1.fi( v, ret );
+      return Globals.get_char( v, ret );
     }
 
 
@@ -479,7 +479,7 @@ namespace Efi
     public static bool is_ivector( object v )
     {
       Mcd.MatVal m = null;
-      return Module1.fj( v, ref m ) && m.Cols == 1;
+      return Globals.get_imatrix( v, ref m ) && m.Cols == 1;
     }
 
     /// <summary>
@@ -505,7 +505,7 @@ namespace Efi
     public static Mcd.MatVal as_ivector( object v, uint param, string msg, predicate_ivector p )
     {
       Mcd.MatVal m = null;
-      if ( Module1.fj( v, ref m ) && m.Cols == 1 && p( m ) ) { return m; }
+      if ( Globals.get_imatrix( v, ref m ) && m.Cols == 1 && p( m ) ) { return m; }
       Mpl.Run.AppException.Raise( msg, param );
       return null;
     }
@@ -530,7 +530,7 @@ namespace Efi
     public static Mcd.MatVal as_ivector( object v, uint param, string msg )
     {
       Mcd.MatVal m = null;
-      if ( !Module1.fj( v, ref m ) || m.Cols != 1 ) { Mpl.Run.AppException.Raise( msg, param ); }
+      if ( !Globals.get_imatrix( v, ref m ) || m.Cols != 1 ) { Mpl.Run.AppException.Raise( msg, param ); }
       return m;
     }
 #endregion
@@ -752,7 +752,7 @@ namespace Efi
     [return:MarshalAs(UnmanagedType.U1)]
     public static bool is_imatrix( object v, predicate_imatrix p, ref Mcd.MatVal ret )
     {
-      return Module1.fj( v, ref ret ) && p( ret );
+      return Globals.get_imatrix( v, ref ret ) && p( ret );
     }
 
     /// <summary>
@@ -767,7 +767,7 @@ namespace Efi
     [return:MarshalAs(UnmanagedType.U1)]
     public static bool is_imatrix( object v, ref Mcd.MatVal ret )
     {
-      return Module1.fj( v, ref ret );
+      return Globals.get_imatrix( v, ref ret );
     }
 
     /// <summary>
@@ -793,7 +793,7 @@ namespace Efi
     public static Mcd.MatVal as_imatrix( object v, uint param, string msg, predicate_imatrix p )
     {
       Mcd.MatVal m = null;
-      if ( Module1.fj( v, ref m ) && p( m )) { return m; }
+      if ( Globals.get_imatrix( v, ref m ) && p( m )) { return m; }
       Mpl.Run.AppException.Raise( msg, param );
       return null;
     }
@@ -818,7 +818,7 @@ namespace Efi
     public static Mcd.MatVal as_imatrix( object v, uint param, string msg )
     {
       Mcd.MatVal m = null;
-      if ( !Module1.fj( v, ref m ) ) { Mpl.Run.AppException.Raise( msg, param ); }
+      if ( !Globals.get_imatrix( v, ref m ) ) { Mpl.Run.AppException.Raise( msg, param ); }
       return m;
     }
 #endregion

@@ -26,7 +26,7 @@ public class FunctionTests
   [Fact]
   public void MatrixArgumentAndResult()
   {
-    int mark = Module1.dr;
+    int mark = Globals.last_handle;
     MatVal m = new MatVal( new double[] { 1, 2, 3, 4, 5, 6 }, new double[] { 0, 0, 0, 0, 0, 7 }, 0, 3, 2 );
     MatVal t = (MatVal) Thunk( "transpose", 2, 2 ).Call( m );
     Assert.Equal( 3, t.Rows );
@@ -34,7 +34,7 @@ public class FunctionTests
     Assert.Equal( new double[] { 1, 3, 5, 2, 4, 6 }, t.Real );
     Assert.Equal( new double[] { 0, 0, 0, 0, 0, 7 }, t.Imag );
     Assert.Null( ((MatVal) Thunk( "transpose", 2, 2 ).Call( new MatVal( new double[] { 1 }, null, 0, 1, 1 ) )).Imag );
-    Assert.Equal( mark, Module1.dr );
+    Assert.Equal( mark, Globals.last_handle );
   }
 
   [Fact]

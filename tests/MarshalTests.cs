@@ -16,9 +16,9 @@ public class MarshalTests
   [Fact]
   public unsafe void UnMarshalReadsAMatrixWithAndWithoutImaginaryData()
   {
-    int mark = Module1.dr;
+    int mark = Globals.last_handle;
     double[] re = { 1, 2, 3, 4, 5, 6 }, im = { 0, 1, 0, 1, 0, 1 };
-    int* v = stackalloc int[] { 2, 0x7FF40000, 0, 3, (int) (long) Module1.pin( re ), (int) (long) Module1.pin( im ) };
+    int* v = stackalloc int[] { 2, 0x7FF40000, 0, 3, (int) (long) Globals.pin( re ), (int) (long) Globals.pin( im ) };
     MatVal m = Assert.IsType<MatVal>( EfiMarshal.UnMarshal( v ) );
     Assert.Same( re, m.Real );
     Assert.Same( im, m.Imag );
@@ -27,27 +27,27 @@ public class MarshalTests
     v[5] = 0;
     Assert.Null( ((MatVal) EfiMarshal.UnMarshal( v )).Imag );
     PinnedArrayMemory.unref( mark );
-    Module1.dr = mark;
+    Globals.last_handle = mark;
   }
 
   [Fact]
   public unsafe void PinnedArraysGrowPastTheReserveAreFoundAndReleased()
   {
-    int mark = Module1.dr;
+    int mark = Globals.last_handle;
     double[][] arrays = new double[20][];
     uint[] addrs = new uint[20];
     for ( int i = 0; i < 20; ++i )
     {
       arrays[i] = new double[] { i };
-      double* p = Module1.pin( arrays[i] );
+      double* p = Globals.pin( arrays[i] );
       Assert.Equal( (double) i, *p );
       addrs[i] = (uint) (long) p;
     }
-    Assert.Equal( mark + 20, Module1.dr );
-    for ( int i = 0; i < 20; ++i ) { Assert.Same( arrays[i], Module1.ge( addrs[i], 1 ) ); }
+    Assert.Equal( mark + 20, Globals.last_handle );
+    for ( int i = 0; i < 20; ++i ) { Assert.Same( arrays[i], Globals.get_pinned( addrs[i], 1 ) ); }
     PinnedArrayMemory.unref( mark );
-    Module1.dr = mark;
-    Assert.Null( Module1.ge( addrs[0], 1 ) );
+    Globals.last_handle = mark;
+    Assert.Null( Globals.get_pinned( addrs[0], 1 ) );
     Assert.Null( PinnedArrayMemory.Handles[ mark + 1 ].m_handle.Target );
   }
 }

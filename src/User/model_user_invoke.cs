@@ -62,7 +62,7 @@ public partial class Function
   /// </summary>
   private unsafe object Call( params object[] args )
   {
-    int mark = Module1.dr;
+    int mark = Globals.last_handle;
     List<IntPtr> allocated = new List<IntPtr>();
     void*[] a = new void*[ args.Length ];
     aMatrix result = new aMatrix();
@@ -122,7 +122,7 @@ public partial class Function
     finally
     {
       PinnedArrayMemory.unref( mark );
-      Module1.dr = mark;
+      Globals.last_handle = mark;
       foreach ( IntPtr p in allocated ) { Marshal.FreeHGlobal( p ); }
     }
   }
@@ -146,7 +146,7 @@ public partial class Function
   /// </summary>
   private static unsafe double** Columns( List<IntPtr> allocated, double[] data, int rows, int cols )
   {
-    double* p = Module1.pin( data );
+    double* p = Globals.pin( data );
     double** t = (double**) Alloc( allocated, cols * sizeof( double* ) );
     for ( int j = 0; j < cols; ++j ) { t[j] = p + j * rows; }
     return t;
