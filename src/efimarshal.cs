@@ -17,8 +17,8 @@ public struct EfiMarshal
       int cols = *(int*)(data + 12);
       int rows = *(int*) data;
       int count = rows * cols;
-      double[] rdata = Globals.get_pinned( (uint) *(int*)(data + 16), (uint) count );
-      uint iaddr = (uint) *(int*)(data + 20);
+      double[] rdata = Globals.get_pinned( *(uint*)(data + 16), (uint) count );
+      uint iaddr = *(uint*)(data + 20);
       double[] idata = iaddr != 0 ? Globals.get_pinned( iaddr, (uint) count ) : null;
       return new Mcd.MatVal( rdata, idata, kind, cols, rows );
     }

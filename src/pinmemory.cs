@@ -1,4 +1,3 @@
-using System;
 using System.Runtime.InteropServices;
 /*  Managed arrays of double are "pinned" to an unchanging memory address so that
  *  it may be returned to EfiModel as a pointer to this memory.  The pinned address is
@@ -26,10 +25,9 @@ internal partial class PinnedArrayMemory
     Handles = new handle[ _InitialArraySize ];
     for ( int i=0; i < _InitialArraySize; ++i )
     {
-      GCHandle fpl = GCHandle.Alloc(null, GCHandleType.Pinned);
       handle newHandle = new handle();
       newHandle.m_pinnedPtr = 0;
-      newHandle.m_handle = fpl;
+      newHandle.m_handle = GCHandle.Alloc(null, GCHandleType.Pinned);
       Handles[i] = newHandle;
     }
   }
@@ -40,8 +38,7 @@ internal partial class PinnedArrayMemory
 /// </summary>
   public static void alloc_handles( int min_handles )
   {
-    int i, nextHandle;
-    nextHandle = min_handles + _InitialArraySize;
+    int i, nextHandle = min_handles + _InitialArraySize;
     handle[] newHandles = new handle[ nextHandle ];
     int oldEndHandle = Handles.Length;
     for ( i=0; i < oldEndHandle; ++i )
@@ -51,10 +48,9 @@ internal partial class PinnedArrayMemory
     Handles = newHandles;
     for ( i = oldEndHandle; i < nextHandle; ++i )
     {
-      GCHandle fpl = GCHandle.Alloc(null, GCHandleType.Pinned);
       handle newHandle = new handle();
       newHandle.m_pinnedPtr = 0;
-      newHandle.m_handle = fpl;
+      newHandle.m_handle = GCHandle.Alloc(null, GCHandleType.Pinned);
       Handles[i] = newHandle;
     }
   }
@@ -80,7 +76,7 @@ internal partial class PinnedArrayMemory
   {
     for ( int i = Globals.last_handle; i >= 0; --i )
     {
-      if ( (int) Handles[ i ].m_pinnedPtr == (long) (IntPtr) addr )
+      if ( (int) Handles[ i ].m_pinnedPtr == (long) addr )
       return (double[]) Handles[i].m_handle.Target;
     }
     return null;
