@@ -68,121 +68,110 @@ public partial class Function
     switch( argCount - 1 )
     {
       case 0:
-        IntPtr ifPtr = new IntPtr(fptr);
-        Function mf = new Function(fname, ifPtr, retType, argType, errTbl);
+        Function f1 = new Function(fname, new IntPtr(fptr), retType, argType, errTbl);
         if ( IsInOrOut )
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object>( mf.Hidden1 ), 2 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object>( f1.Hidden1 ), 2 );
         }
         else
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object>( mf.Invoke1 ), 1 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object>( f1.Invoke1 ), 1 );
         }
       case 1:
-        IntPtr idPtr = new IntPtr(fptr);
-        Function md = new Function(fname, idPtr, retType, argType, errTbl);
+        Function f2 = new Function(fname, new IntPtr(fptr), retType, argType, errTbl);
         if ( IsInOrOut )
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object>( md.Hidden2 ), 3 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object>( f2.Hidden2 ), 3 );
         }
         else
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object>( md.Invoke2 ), 2 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object>( f2.Invoke2 ), 2 );
         }
       case 2:
-        IntPtr icPtr = new IntPtr(fptr);
-        Function mc = new Function(fname, icPtr, retType, argType, errTbl);
+        Function f3 = new Function(fname, new IntPtr(fptr), retType, argType, errTbl);
         if ( IsInOrOut )
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object>( mc.Hidden3 ), 4 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object>( f3.Hidden3 ), 4 );
         }
         else
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object>( mc.Invoke3 ), 3 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object>( f3.Invoke3 ), 3 );
         }
       case 3:
-        IntPtr ibPtr = new IntPtr(fptr);
-        Function mb = new Function(fname, ibPtr, retType, argType, errTbl);
+        Function f4 = new Function(fname, new IntPtr(fptr), retType, argType, errTbl);
         if ( IsInOrOut )
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object>( mb.Hidden4 ), 5 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object>( f4.Hidden4 ), 5 );
         }
         else
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object>( mb.Invoke4 ), 4 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object>( f4.Invoke4 ), 4 );
         }
       case 4:
-        IntPtr iaPtr = new IntPtr(fptr);
-        Function ma = new Function(fname, iaPtr, retType, argType, errTbl);
+        Function f5 = new Function(fname, new IntPtr(fptr), retType, argType, errTbl);
         if ( IsInOrOut )
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object>( ma.Hidden5 ), 6 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object>( f5.Hidden5 ), 6 );
         }
         else
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object>( ma.Invoke5 ), 5 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object>( f5.Invoke5 ), 5 );
         }
       case 5:
-        IntPtr i9Ptr = new IntPtr(fptr);
-        Function m9 = new Function(fname, i9Ptr, retType, argType, errTbl);
+        Function f6 = new Function(fname, new IntPtr(fptr), retType, argType, errTbl);
         if ( IsInOrOut )
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object>( m9.Hidden6 ), 7 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object>( f6.Hidden6 ), 7 );
         }
         else
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object>( m9.Invoke6 ), 6 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object>( f6.Invoke6 ), 6 );
         }
       case 6:
-        IntPtr i8Ptr = new IntPtr(fptr);
-        Function m8 = new Function(fname, i8Ptr, retType, argType, errTbl);
+        Function f7 = new Function(fname, new IntPtr(fptr), retType, argType, errTbl);
         if ( IsInOrOut )
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object>( m8.Hidden7 ), 8 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object>( f7.Hidden7 ), 8 );
         }
         else
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object>( m8.Invoke7 ), 7 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object>( f7.Invoke7 ), 7 );
         }
       case 7:
-        IntPtr i7Ptr = new IntPtr(fptr);
-        Function m7 = new Function(fname, i7Ptr, retType, argType, errTbl);
+        Function f8 = new Function(fname, new IntPtr(fptr), retType, argType, errTbl);
         if ( IsInOrOut )
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object, object>( m7.Hidden8 ), 9 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object, object>( f8.Hidden8 ), 9 );
         }
         else
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object>( m7.Invoke8 ), 8 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object>( f8.Invoke8 ), 8 );
         }
       case 8:
-        IntPtr i6Ptr = new IntPtr(fptr);
-        Function m6 = new Function(fname, i6Ptr, retType, argType, errTbl);
+        Function f9 = new Function(fname, new IntPtr(fptr), retType, argType, errTbl);
         if ( IsInOrOut )
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object, object, object>( m6.Hidden9 ), 10 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object, object, object>( f9.Hidden9 ), 10 );
         }
         else
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object, object>( m6.Invoke9 ), 9 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object, object>( f9.Invoke9 ), 9 );
         }
       case 9:
-        IntPtr i5Ptr = new IntPtr(fptr);
-        Function m5 = new Function(fname, i5Ptr, retType, argType, errTbl);
+        Function f10 = new Function(fname, new IntPtr(fptr), retType, argType, errTbl);
         if ( IsInOrOut )
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object, object, object, object>( m5.Hidden10 ), 11 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object, object, object, object>( f10.Hidden10 ), 11 );
         }
         else
         {
-          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object, object, object>( m5.Invoke10 ), 10 );
+          return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object, object, object, object, object, object, object, object, object, object>( f10.Invoke10 ), 10 );
         }
       default:
         break;
     }
-    IntPtr i4Ptr = new IntPtr(fptr);
-    Function m4 = new Function(fname, i4Ptr, retType, argType, errTbl);
-    return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object>( m4.TooManyArgs ), 1 );
+    Function unsupported = new Function(fname, new IntPtr(fptr), retType, argType, errTbl);
+    return new Mpl.Run.StaticFunction( new Mpl.Run.F<object, object>( unsupported.TooManyArgs ), 1 );
   }
 
   /// <summary>
