@@ -50,7 +50,7 @@ catch ( AppException e )
 unsafe
 {
   double[] re = { 1, 2, 3, 4 }, im = { 0, 0, 0, -1 };
-  int* v = stackalloc int[] { 2, 0x7FF40000, 0, 2, (int) (long) Globals.pin( re ), (int) (long) Globals.pin( im ) };
+  int* v = stackalloc int[] { 2, 0x7FF40000, 0, 2, (int) Globals.pin( re ), (int) Globals.pin( im ) };
   MatVal u = (MatVal) EfiMarshal.UnMarshal( v );
   Console.WriteLine( $"UnMarshal: {u.Rows}x{u.Cols} real {Show( u )}, imaginary [{string.Join( " ", u.Imag )}] (column-major)" );
 }

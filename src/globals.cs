@@ -87,7 +87,7 @@ public static class Globals
     if ( next >= PinnedArrayMemory.Handles.Length ) { PinnedArrayMemory.alloc_handles( next ); }
     PinnedArrayMemory.Handles[ next ].m_handle.Target = a;
     double* p = (double*) PinnedArrayMemory.Handles[ next ].m_handle.AddrOfPinnedObject();
-    PinnedArrayMemory.Handles[ next ].m_pinnedPtr = (uint) (long) p;
+    PinnedArrayMemory.Handles[ next ].m_pinnedPtr = (uint) p;
     last_handle = next;
     return p;
   }

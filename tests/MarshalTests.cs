@@ -18,7 +18,7 @@ public class MarshalTests
   {
     int mark = Globals.last_handle;
     double[] re = { 1, 2, 3, 4, 5, 6 }, im = { 0, 1, 0, 1, 0, 1 };
-    int* v = stackalloc int[] { 2, 0x7FF40000, 0, 3, (int) (long) Globals.pin( re ), (int) (long) Globals.pin( im ) };
+    int* v = stackalloc int[] { 2, 0x7FF40000, 0, 3, (int) Globals.pin( re ), (int) Globals.pin( im ) };
     MatVal m = Assert.IsType<MatVal>( EfiMarshal.UnMarshal( v ) );
     Assert.Same( re, m.Real );
     Assert.Same( im, m.Imag );
@@ -41,7 +41,7 @@ public class MarshalTests
       arrays[i] = new double[] { i };
       double* p = Globals.pin( arrays[i] );
       Assert.Equal( (double) i, *p );
-      addrs[i] = (uint) (long) p;
+      addrs[i] = (uint) p;
     }
     Assert.Equal( mark + 20, Globals.last_handle );
     for ( int i = 0; i < 20; ++i ) { Assert.Same( arrays[i], Globals.get_pinned( addrs[i], 1 ) ); }
